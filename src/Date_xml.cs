@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
 
@@ -39,6 +40,27 @@ namespace pellalia
             urldata.name = name;
             urldata.password = password;
             return urldata;
+        }
+        public static void UpdateUrl(string url, string name, string password)
+        {
+            XDocument xDocument = XDocument.Load(data_path);
+            XElement Datas = xDocument.Element("Datas");
+            foreach (var data in Datas.Descendants("Data"))
+            {
+                if (data.Element("url").Value == url)
+                {
+                    data.Element("name").Value = name;
+                    data.Element("password").Value = password;
+                }
+            }
+            xDocument.Save(data_path);
+        }
+        public static void DelUrl(string url)
+        {
+            XDocument xDocument = XDocument.Load(data_path);
+            XElement Datas = xDocument.Element("Datas");
+            Datas.Descendants("Data").Where(data => data.Element("url").Value == url).Remove();
+            xDocument.Save(data_path);
         }
     }
 }

@@ -164,8 +164,16 @@ namespace pellalia
                 name = AesClass.AesEncrypt(name, password);
                 password = AesClass.AesEncrypt(password, "1120");
             }
-            this.urlDataList.Add(Date_xml.AddUrl(url, name, password));
-            MessageBox.Show("添加成功");
+            Date_xml.UpdateUrl(url, name, password);
+            foreach (var item in this.urlDataList)
+            {
+                if (item.url == url)
+                {
+                    item.name = name;
+                    item.password = password;
+                }
+            }
+            MessageBox.Show("修改成功");
         }
         private void DelUrl(object sender, RoutedEventArgs e)
         {
@@ -188,8 +196,9 @@ namespace pellalia
                 name = AesClass.AesEncrypt(name, password);
                 password = AesClass.AesEncrypt(password, "1120");
             }
-            this.urlDataList.Add(Date_xml.AddUrl(url, name, password));
-            MessageBox.Show("添加成功");
+            Date_xml.DelUrl(url);
+            this.urlDataList.RemoveAll(item => item.url == url);
+            MessageBox.Show("删除成功");
         }
         private void AddUrlPanelClick(object sender,RoutedEventArgs e)
         {

@@ -56,4 +56,27 @@ public class Date_xmlTests : IDisposable
         Assert.NotEqual("https://b.example", AesClass.AesDecrypt(data.url, "wrong"));
         Assert.NotEqual("乙", AesClass.AesDecrypt(data.name, "wrong"));
     }
+
+    [Fact]
+    public void UpdateChangesOnlyThatUrl()
+    {
+        Date_xml.AddUrl("https://a.example", "甲", "");
+        Date_xml.AddUrl("https://b.example", "乙", "");
+
+        Date_xml.UpdateUrl("https://b.example", "丙", "");
+
+        Assert.Equal(new[] { "甲", "丙" }, Date_xml.GetAllXmlDatas().ConvertAll(data => data.name));
+    }
+
+    [Fact]
+    public void DelRemovesOnlyThatUrl()
+    {
+        Date_xml.AddUrl("https://a.example", "甲", "");
+        Date_xml.AddUrl("https://b.example", "乙", "");
+
+        Date_xml.DelUrl("https://a.example");
+
+        Data_Url data = Assert.Single(Date_xml.GetAllXmlDatas());
+        Assert.Equal("https://b.example", data.url);
+    }
 }
