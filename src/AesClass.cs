@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 
@@ -24,7 +25,7 @@ namespace pellalia
 
             RijndaelManaged rm = new RijndaelManaged
             {
-                Key = Encoding.UTF8.GetBytes(key),
+                Key = Encoding.UTF8.GetBytes(key).Take(32).ToArray(),
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             };
@@ -55,7 +56,7 @@ namespace pellalia
 
                 RijndaelManaged rm = new RijndaelManaged
                 {
-                    Key = Encoding.UTF8.GetBytes(key),
+                    Key = Encoding.UTF8.GetBytes(key).Take(32).ToArray(),
                     Mode = CipherMode.ECB,
                     Padding = PaddingMode.PKCS7
                 };

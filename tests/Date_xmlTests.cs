@@ -55,6 +55,11 @@ public class Date_xmlTests : IDisposable
         Assert.Equal("乙", AesClass.AesDecrypt(data.name, password));
         Assert.NotEqual("https://b.example", AesClass.AesDecrypt(data.url, "wrong"));
         Assert.NotEqual("乙", AesClass.AesDecrypt(data.name, "wrong"));
+
+        // 中文密码
+        AddProtected("https://c.example", "丙", "密码");
+        data = Date_xml.GetAllXmlDatas()[1];
+        Assert.Equal("https://c.example", AesClass.AesDecrypt(data.url, AesClass.AesDecrypt(data.password, "1120")));
     }
 
     [Fact]
