@@ -63,8 +63,7 @@ namespace pellalia
 
                 ICryptoTransform cTransform = rm.CreateDecryptor();
                 Byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-                string xxx = Encoding.UTF8.GetString(resultArray);
-                return xxx;
+                return Encoding.UTF8.GetString(resultArray);
             }
             catch (Exception)
             {
